@@ -1,0 +1,83 @@
+using Device_Admin.DAL;
+using Device_Admin.DAL.Core;
+using Device_Admin.IDAL;
+using Device_Admin.IDAL.Core;
+using Device_Admin_Model;
+using System.Runtime.Remoting.Messaging;
+using System.Data.Entity;
+using System.Data.Entity.Validation;
+using System.Data.Common;
+
+namespace Device_Admin.DBFactory
+{
+    /// <summary>
+    /// Hands out data-access objects and saves pending changes through the context returned by
+    /// EFContextFactory.GetCurrentDbContext.
+    /// </summary>
+    public class DbSession : IDbSession
+    {
+        #region 属性
+
+        public IDeviceDAL DeviceRepository
+        {
+            // Each read of a repository property builds a new DAL instance; none is cached on the
+            // session.
+            get
+            {
+                IDeviceDAL iDeviceDAL = new DeviceDAL();
+                return iDeviceDAL;
+            }
+        }
+        public IDevicePlaceDAL DevicePlaceRepository
+        {
+            get
+            {
+                IDevicePlaceDAL iDevicePlaceDAL = new DevicePlaceDAL();
+
+                return iDevicePlaceDAL;
+            }
+        }
+
+        public IDeviceInOutDAL DeviceInOutRepository
+        {
+            get
+            {
+                IDeviceInOutDAL iDeviceInOutDAL = new DeviceInOutDAL();
+                return iDeviceInOutDAL;
+            }
+        }
+
+        public IDeviceDetailsDAL DeviceDetailsRepository
+        {
+            get
+            {
+                IDeviceDetailsDAL iDeviceDetailDAL = new DeviceDetailsDAL();
+                return iDeviceDetailDAL;
+            }
+        }
+
+        #endregion
+
+        #region 方法
+
+        /// <summary>
+        /// Returns the number of entries written, or -1 when entity validation fails; other
+        /// exceptions propagate to the caller.
+        /// </summary>
+        public int SaveChanges()
+        {
+            try
+            {
+                return EFContextFactory.GetCurrentDbContext().SaveChanges();
+            }
+            catch (DbEntityValidationException dbEx)
+            {
+                // The validation text is built into a local and discarded.
+                string temp = dbEx.ToString();
+                return -1;
+            }
+        }
+
+        #endregion
+    }
+}
