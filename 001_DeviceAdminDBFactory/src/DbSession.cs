@@ -2,7 +2,6 @@ using Device_Admin.DAL;
 using Device_Admin.DAL.Core;
 using Device_Admin.IDAL;
 using Device_Admin.IDAL.Core;
-using Device_Admin_Model;
 using System.Runtime.Remoting.Messaging;
 using System.Data.Entity;
 using System.Data.Entity.Validation;

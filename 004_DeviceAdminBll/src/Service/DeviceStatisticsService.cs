@@ -27,9 +27,8 @@ namespace Device_Admin.Bll.Service
                 MinStorage = -1;
                 return;
             }
-            // This query counts every in/out record for the device, not only outflow records. The
-            // statistics methods below filter on "出库".
-            List<DeviceInOut> deviceInOutList = _dbSession.DeviceInOutRepository.LoadEntities(o => o.DeviceID == deviceID).ToList();
+            // Only outflow records count as demand, as in the statistics methods below.
+            List<DeviceInOut> deviceInOutList = _dbSession.DeviceInOutRepository.LoadEntities(o => o.DeviceID == deviceID && o.Behavior == "出库").ToList();
             if (deviceInOutList.Count == 0)
             {
                 MaxStorage = 9999999999999.0;
@@ -111,8 +110,8 @@ namespace Device_Admin.Bll.Service
                 {
                     sumDay += temp.Num.Value;
                 }
-                // This is the same minimum formula as CalculateStorage, but here it uses outflow
-                // records only.
+                // This is the same minimum formula as CalculateStorage, from the same outflow
+                // records.
                 double MinCalculate = deviceDetails.Period.Value/ (sumDay / 365.0)+1;
                 // Num is nullable, so a device with a null Num compares false and is not listed.
                 if (l.Num < MinCalculate)

@@ -1,0 +1,28 @@
+CREATE TABLE Device (
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
+    Name NVARCHAR(50),
+    Mode NVARCHAR(50),
+    Brand NVARCHAR(50),
+    Num INT,
+    Price DECIMAL(18, 2),
+    PlaceNumber NVARCHAR(50),
+    SeriesID REAL
+);
+CREATE TABLE DeviceDetails (
+    id INTEGER PRIMARY KEY AUTOINCREMENT,
+    Period INT,
+    Amount INT,
+    DeviceID INT REFERENCES Device (ID)
+);
+CREATE TABLE DeviceInOut (
+    id INTEGER PRIMARY KEY AUTOINCREMENT,
+    DeviceID INT REFERENCES Device (ID),
+    Behavior NVARCHAR(10),
+    Num INT,
+    DTime NVARCHAR(50)
+);
+CREATE TABLE DevicePlace (
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
+    PNumber NVARCHAR(50),
+    PName NVARCHAR(50)
+);

@@ -1,0 +1,9 @@
+using Device_Admin.EFModel;
+using Device_Admin.IDAL.Core;
+
+namespace Device_Admin.IDAL
+{
+    public interface IDeviceInOutDAL : IBaseDAL<DeviceInOut>
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using Device_Admin.DAL.Core;
+using Device_Admin.EFModel;
+using Device_Admin.IDAL;
+
+namespace Device_Admin.DAL
+{
+    public class DeviceDetailsDAL : BaseDAL<DeviceDetails>, IDeviceDetailsDAL
+    {
+    }
+}
