@@ -37,14 +37,14 @@ namespace Device_Admin.Tests
             return new DeviceAdminEntities();
         }
 
-        protected static Device AddDevice(string name, int num)
+        protected static Device AddDevice(string name, int? num)
         {
             Device device = new Device { Name = name, Mode = name + "-M", Brand = name + "-B", Num = num, SeriesID = ++seriesID };
             Assert.True(ServiceFactory.DeviceDeal.AddDevice(device).Succeed);
             return device;
         }
 
-        protected static DeviceInOut Move(Device device, string behavior, int num, string dTime = "2026-01-01")
+        protected static DeviceInOut Move(Device device, string behavior, int? num, string dTime = "2026-01-01")
         {
             DeviceInOut deviceInOut = new DeviceInOut { DeviceID = device.ID, Behavior = behavior, Num = num, DTime = dTime };
             Assert.True(ServiceFactory.DeviceInOutDeal.addDeviceInOutInfo(deviceInOut).Succeed);

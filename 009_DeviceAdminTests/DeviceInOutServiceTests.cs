@@ -15,10 +15,14 @@ namespace Device_Admin.Tests
 
             Move(pump, "入库", 5);
             Move(pump, "出库", 12);
+            Move(pump, "出库", null);
+            Device unset = AddDevice("阀门", null);
+            Move(unset, "入库", 4);
 
             DeviceAdminEntities stored = Stored();
             Assert.Equal(3, stored.Device.Find(pump.ID).Num);
-            Assert.Equal(new[] { "入库", "出库" }, stored.DeviceInOut.Select(o => o.Behavior));
+            Assert.Equal(4, stored.Device.Find(unset.ID).Num);
+            Assert.Equal(new[] { "入库", "出库", "出库", "入库" }, stored.DeviceInOut.Select(o => o.Behavior));
         }
 
         [Fact]
@@ -28,9 +32,12 @@ namespace Device_Admin.Tests
 
             Result<int, int> tooMany = ServiceFactory.DeviceInOutDeal.addDeviceInOutInfo(new DeviceInOut { DeviceID = pump.ID, Behavior = "出库", Num = 11, DTime = "2026-01-01" });
             Result<int, int> unknown = ServiceFactory.DeviceInOutDeal.addDeviceInOutInfo(new DeviceInOut { DeviceID = pump.ID + 1, Behavior = "入库", Num = 1, DTime = "2026-01-01" });
+            Device unset = AddDevice("阀门", null);
+            Result<int, int> noStock = ServiceFactory.DeviceInOutDeal.addDeviceInOutInfo(new DeviceInOut { DeviceID = unset.ID, Behavior = "出库", Num = 1, DTime = "2026-01-01" });
 
             Assert.False(tooMany.Succeed);
             Assert.Equal("库存不足！", tooMany.Error.Msg);
+            Assert.Equal("库存不足！", noStock.Error.Msg);
             Assert.False(unknown.Succeed);
             Assert.Equal("记录不存在，或者被删除!", unknown.Error.Msg);
             DeviceAdminEntities stored = Stored();

@@ -58,7 +58,7 @@ namespace Device_Admin.Tests
         }
 
         [Fact]
-        public void UpdateDeviceSavesTheCopiedFields()
+        public void UpdateDeviceSavesTheCopiedFieldsAndRefusesUnknownId()
         {
             Device pump = AddDevice("水泵", 5);
 
@@ -68,6 +68,9 @@ namespace Device_Admin.Tests
             Device stored = Stored().Device.Find(pump.ID);
             Assert.Equal(new object[] { "水泵二", "QW-80", "东方", 9, 12.5m, "B-02", 77.0 },
                 new object[] { stored.Name, stored.Mode, stored.Brand, stored.Num, stored.Price, stored.PlaceNumber, stored.SeriesID });
+            Result<int, int> unknown = ServiceFactory.DeviceDeal.updateDevice(new Device { ID = pump.ID + 1, Name = "阀门" });
+            Assert.False(unknown.Succeed);
+            Assert.Equal("读取的数据没有找到", unknown.Error.Msg);
         }
 
         [Fact]

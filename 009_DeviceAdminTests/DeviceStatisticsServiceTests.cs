@@ -15,6 +15,7 @@ namespace Device_Admin.Tests
             Move(pump, "入库", 20);
             Move(pump, "出库", 50);
             Move(pump, "出库", 23);
+            Move(pump, "出库", null);
 
             double max = 0, min = 0;
             ServiceFactory.DeviceStatisticsDeal.CalculateStorage(pump.ID, ref max, ref min);
@@ -48,6 +49,11 @@ namespace Device_Admin.Tests
             Move(normal, "出库", 365);
             Device noStockOut = AddDevice("电机", 1000);
             Move(noStockOut, "入库", 10);
+            Move(normal, "出库", null);
+            Device unset = AddDevice("开关", 10);
+            Move(unset, "出库", 1);
+            unset.Num = null;
+            Assert.True(ServiceFactory.DeviceDeal.updateDevice(unset).Succeed);
 
             Assert.Equal(new[] { over.ID }, ServiceFactory.DeviceStatisticsDeal.getOverLoadDevice().Data.Select(o => o.ID));
         }
@@ -65,6 +71,7 @@ namespace Device_Admin.Tests
             AddDetails(noStockOut, 30, 10);
             Device noDetails = AddDevice("开关", 1);
             Move(noDetails, "出库", 1);
+            Move(low, "出库", null);
 
             Assert.Equal(new[] { low.ID }, ServiceFactory.DeviceStatisticsDeal.getLowDevice().Data.Select(o => o.ID));
         }

@@ -60,8 +60,8 @@ namespace Device_Admin.DBFactory
         #region 方法
 
         /// <summary>
-        /// Returns the number of entries written, or -1 when entity validation fails; other
-        /// exceptions propagate to the caller.
+        /// Returns the number of entries written; a failed save, entity validation included,
+        /// throws to the caller.
         /// </summary>
         public int SaveChanges()
         {
@@ -71,9 +71,9 @@ namespace Device_Admin.DBFactory
             }
             catch (DbEntityValidationException dbEx)
             {
-                // The validation text is built into a local and discarded.
+                // Rethrown so the service's catch reports the failure instead of a success.
                 string temp = dbEx.ToString();
-                return -1;
+                throw;
             }
         }
 

@@ -27,11 +27,11 @@ namespace Device_Admin.Bll.Service
              // an issue and lowers stock.
              if (deviceInOut.Behavior == "入库"){
                  //入库则直接加库存，入库不需要验证
-                item.Num += deviceInOut.Num;
+                item.Num = (item.Num ?? 0) + (deviceInOut.Num ?? 0);
             }
             else{
                  //出库则需减库存，出库则需要验证num>库存num
-                if (item.Num<deviceInOut.Num&&item.Num!=null&&deviceInOut.Num!=null)
+                if ((item.Num ?? 0) < (deviceInOut.Num ?? 0))
                 {
                     result.Error.Msg = "库存不足！";
                     result.Error.InnerErrorMsg = "不能为负数";
@@ -39,7 +39,7 @@ namespace Device_Admin.Bll.Service
                 }
                 // Example: with stock 10 and an issue of 3, Num becomes 7; an issue of 12 is
                 // refused above, so stock never goes negative.
-                item.Num -= deviceInOut.Num;
+                item.Num = (item.Num ?? 0) - (deviceInOut.Num ?? 0);
             }
 
             // The stock change and the movement record are staged together and written by one

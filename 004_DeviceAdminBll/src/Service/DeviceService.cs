@@ -109,6 +109,12 @@ namespace Device_Admin.Bll.Service
             // Only the listed fields are copied onto the loaded entity. Any other column keeps its
             // stored value.
             Device tDevice =  _dbSession.DeviceRepository.LoadEntities(o => o.ID == device.ID).FirstOrDefault();
+            if (tDevice == null)
+            {
+                reResult.Error.Msg = "读取的数据没有找到";
+                reResult.Error.InnerErrorMsg = "数据库无记录";
+                return reResult;
+            }
             tDevice.Brand = device.Brand;
             tDevice.Mode = device.Mode;
             tDevice.Name = device.Name;

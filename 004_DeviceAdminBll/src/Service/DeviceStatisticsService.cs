@@ -38,8 +38,8 @@ namespace Device_Admin.Bll.Service
             double sumDay=0;
             foreach (DeviceInOut temp in deviceInOutList)
             {
-                // Num.Value throws if any record has a null Num.
-                sumDay += temp.Num.Value;
+                // A record with a null Num counts as 0.
+                sumDay += temp.Num ?? 0;
             }
             // sumDay / 365 is the average daily quantity. For example, sumDay 730 gives 2 per day.
             // With Period 30 this is 30 / 2 + 1 = 16. If the quantities sum to 0, the double
@@ -71,13 +71,12 @@ namespace Device_Admin.Bll.Service
                 double sumDay=0;
                 foreach(DeviceInOut temp in deviceInOutList)
                 {
-                    sumDay += temp.Num.Value; 
+                    sumDay += temp.Num ?? 0; 
                 }
                 // Duration is how many days the current stock lasts at the yearly average rate.
                 // For example, Num 600 with 730 out per year gives 600 / 2 = 300 days.
-                double Duration = l.Num.Value / (sumDay / 365.0);//库存可以维持的周期
-                // More than 270 days of stock counts as overload. Num.Value above throws if the
-                // device's Num is null.
+                double Duration = (l.Num ?? 0) / (sumDay / 365.0);//库存可以维持的周期
+                // More than 270 days of stock counts as overload. A null Num counts as 0.
                 if (Duration > 270)
                 {
                     tempList.Add(l);
@@ -108,7 +107,7 @@ namespace Device_Admin.Bll.Service
                 double sumDay = 0;
                 foreach (DeviceInOut temp in deviceInOutList)
                 {
-                    sumDay += temp.Num.Value;
+                    sumDay += temp.Num ?? 0;
                 }
                 // This is the same minimum formula as CalculateStorage, from the same outflow
                 // records.
