@@ -23,17 +23,14 @@ namespace Device_Admin.DBFactory
             // session.
             get
             {
-                IDeviceDAL iDeviceDAL = new DeviceDAL();
-                return iDeviceDAL;
+                return new DeviceDAL();
             }
         }
         public IDevicePlaceDAL DevicePlaceRepository
         {
             get
             {
-                IDevicePlaceDAL iDevicePlaceDAL = new DevicePlaceDAL();
-
-                return iDevicePlaceDAL;
+                return new DevicePlaceDAL();
             }
         }
 
@@ -41,8 +38,7 @@ namespace Device_Admin.DBFactory
         {
             get
             {
-                IDeviceInOutDAL iDeviceInOutDAL = new DeviceInOutDAL();
-                return iDeviceInOutDAL;
+                return new DeviceInOutDAL();
             }
         }
 
@@ -50,8 +46,7 @@ namespace Device_Admin.DBFactory
         {
             get
             {
-                IDeviceDetailsDAL iDeviceDetailDAL = new DeviceDetailsDAL();
-                return iDeviceDetailDAL;
+                return new DeviceDetailsDAL();
             }
         }
 
@@ -69,10 +64,9 @@ namespace Device_Admin.DBFactory
             {
                 return EFContextFactory.GetCurrentDbContext().SaveChanges();
             }
-            catch (DbEntityValidationException dbEx)
+            catch (DbEntityValidationException)
             {
                 // Rethrown so the service's catch reports the failure instead of a success.
-                string temp = dbEx.ToString();
                 throw;
             }
         }
