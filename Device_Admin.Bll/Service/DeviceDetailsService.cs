@@ -82,9 +82,9 @@ namespace Device_Admin.Bll.Service
             Result<int, int> result = new Result<int, int>();
             // Looks up by primary key id, not by DeviceID, so the caller must pass an existing
             // record's id.
-            var list = _dbSession.DeviceDetailsRepository.LoadEntities(o => o.id== deviceDetails.id).FirstOrDefault();
+            var dbDeviceDetail = _dbSession.DeviceDetailsRepository.LoadEntities(o => o.id== deviceDetails.id).FirstOrDefault();
 
-            if (list == null)
+            if (dbDeviceDetail == null)
             {
                 result.Error.Msg = "记录不存在，或者被删除!";
                 result.Error.InnerErrorMsg = "数据不存在";
@@ -92,12 +92,12 @@ namespace Device_Admin.Bll.Service
             }
             // Only Amount, DeviceID and Period are copied; other fields of the incoming object are
             // ignored.
-            list.Amount = deviceDetails.Amount;
-            list.DeviceID = deviceDetails.DeviceID;
-            list.Period = deviceDetails.Period;
+            dbDeviceDetail.Amount = deviceDetails.Amount;
+            dbDeviceDetail.DeviceID = deviceDetails.DeviceID;
+            dbDeviceDetail.Period = deviceDetails.Period;
 
             
-            _dbSession.DeviceDetailsRepository.UpdateEntities(list);
+            _dbSession.DeviceDetailsRepository.UpdateEntities(dbDeviceDetail);
             try
             {
                 _dbSession.SaveChanges();
